@@ -10,5 +10,6 @@ public partial class SysManage_MainLogout : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        Session.Abandon();
     }
 }
