@@ -135,8 +135,7 @@ public partial class SysManage_WebTmProperty_Edit : System.Web.UI.Page
             OleDbCommand myCmd2 = null;
             String vSql = "";
             // Indexed by number minus one, so every entry must lie between 1 and 49; "50" or "0"
-            // throws IndexOutOfRangeException, which the general catch reports without rolling
-            // back.
+            // throws IndexOutOfRangeException, which the general catch rolls back and reports.
             String[,] youxiao = new String[5, 49];
             for (int i = 0; i < 12; i++)
             {
@@ -288,14 +287,14 @@ public partial class SysManage_WebTmProperty_Edit : System.Web.UI.Page
         }
         catch (System.Data.OleDb.OleDbException ex)
         {
-            // Only database errors roll back here; other exceptions leave the transaction and
-            // connection open.
             myTrans.Rollback();
             myConnection.Close();
             Response.Write("<script>alert('提示信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
         }
         catch (Exception ex)
         {
+            if (myTrans != null) myTrans.Rollback();
+            myConnection.Close();
             Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
         }
     }
@@ -388,6 +387,8 @@ public partial class SysManage_WebTmProperty_Edit : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            if (myTrans != null) myTrans.Rollback();
+            myConnection.Close();
             Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
         }
     }

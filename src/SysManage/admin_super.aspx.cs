@@ -110,11 +110,11 @@ using System.Web.UI.HtmlControls;
 					break;
 				case "3":
 					SelectTj=" AdminId ";
-					Select_Tj.Value="2";
+					Select_Tj.Value="3";
 					break;
 				case "4":
 					SelectTj=" Adminname ";
-					Select_Tj.Value="3";
+					Select_Tj.Value="4";
 					break;
 			}
 			switch (Request.QueryString["Select_Order"])
@@ -574,7 +574,7 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 		protected void DDPage_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			myConnection.Open();
-			Response.Redirect("user.aspx?PageID="+this.DDPage.Value,false);
+			Response.Redirect("admin_super.aspx?Pageid="+this.DDPage.Value,false);
 			myConnection.Close();
 		}
 
@@ -702,7 +702,7 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 
 
                         string StrReplacede;
-                        StrReplacede = myEncrypt.EncryptToNum(PtmClassId + "123456", "CHANGEME", "1");
+                        StrReplacede = myEncrypt.EncryptToNum(PtmClassId + "123456", "01234567", "1");
                         
                         LSql="update ManageAdmin set [pwd] =  ? where AdminId = ? ";
                         myCommand = new OleDbCommand(LSql, myConnection);
@@ -772,7 +772,7 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 
 
                         string StrReplacede;
-                        StrReplacede = myEncrypt.EncryptToNum(StrPtmClassId + "123456", "CHANGEME", "1");
+                        StrReplacede = myEncrypt.EncryptToNum(StrPtmClassId + "123456", "01234567", "1");
                         
                         LSql="update ManageAdmin set [pwd] =  ? where  SysId = ? ";
                         myCommand = new OleDbCommand(LSql, myConnection);
