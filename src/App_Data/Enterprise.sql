@@ -83,7 +83,7 @@ CREATE TABLE D3Win (CoNo TEXT);
 CREATE TABLE P3Win (CoNo TEXT);
 
 -- Zodiac and element number groups
-CREATE TABLE tmCombo (Tmid INTEGER, TmCombo TEXT, TmNo TEXT, TmCaption TEXT);
+CREATE TABLE tmCombo (Tmid INTEGER, TmCombo TEXT, TmNo TEXT, TmCaption TEXT COLLATE NOCASE); -- Access compares text without case
 CREATE TABLE tmproperty (cono TEXT, Tmid TEXT, tmproperty TEXT, tmpropertyCaption TEXT, tmpropertyType TEXT,
   TmTianDi TEXT, TmQianHou TEXT, tmpropertyid TEXT, WX TEXT);
 
