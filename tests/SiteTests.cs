@@ -181,6 +181,7 @@ public class SiteTests : IClassFixture<Site>
         Assert.Equal(noMax.ToString("000"), Site.Sql("SELECT class_id FROM ManageAdmin WHERE AdminId = 'newco01'"));
         Assert.Equal((noMax + 1).ToString(), Site.Sql("SELECT NoMax FROM T_CoSystem_Max"));
         Assert.Equal("d3", Site.Sql("SELECT UrlWinNoInfo FROM D3NoWin WHERE CoNo = 'newco01'"));
+        Assert.DoesNotContain("||", Site.Sql("SELECT CoBylaw, CoAgreement, CoBylawD3, CoBylawP3, '' FROM CoSystem WHERE CoNo = 'newco01'"));
         foreach (string table in new[] { "TmNoWin", "P3NoWin", "TmClass", "TmType", "TmMoneyType", "TmPlSetupAuto", "D3Class", "D3Type", "D3PlSetupAuto", "P3Class", "P3Type", "P3PlSetupAuto" })
         {
             Assert.NotEqual("0", Site.Sql("SELECT count(*) FROM " + table + " WHERE CoNo = 'newco01'"));
