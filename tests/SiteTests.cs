@@ -293,8 +293,9 @@ public class SiteTests : IClassFixture<Site>
         Assert.Matches("^\\d{30,}$", code);
         b.Post("/SysManage/WebAccreditCord.aspx", fields);
         Assert.Equal(code, b.Value("TxtLoginCord"));
-        b.Post("/SysManage/WebAccreditCord.aspx", "TxtUserName", "co", "TxtLocal_Addr", "127.0.0.1", "TxtServer_Name", "host", "TxtUser_Number", "50",
-            "TxtUser_StartDate", "2026-01-01", "TxtUser_EndDate", "2027-01-01", "ChkD3sysUser", "on", "ButLoginCord", "x");
+        string[] d3Fields = (string[])fields.Clone();
+        d3Fields[Array.IndexOf(fields, "ChkTmsysUser")] = "ChkD3sysUser";
+        b.Post("/SysManage/WebAccreditCord.aspx", d3Fields);
         Assert.NotEqual(code, b.Value("TxtLoginCord"));
     }
 
