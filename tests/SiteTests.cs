@@ -63,6 +63,9 @@ public class SiteTests : IClassFixture<Site>
         Assert.Equal("/SysManage/MainLogout.aspx", b.Url);
         b.Get("/SysManage/Edit.aspx?AdminId=admin&CoNo=admin");
         Assert.Equal("/SysManage/MainLogout.aspx", b.Url);
+        b.Post("/SysDataInit.aspx", "TxtSysPwd", "024123456", "ButDataInit", "x");
+        Assert.Equal("/SysManage/MainLogout.aspx", b.Url);
+        Assert.NotEqual("0", Site.Sql("SELECT count(*) FROM ManageAdmin"));
     }
 
     [Fact]
@@ -302,7 +305,7 @@ public class SiteTests : IClassFixture<Site>
     [Fact]
     public void DataInitNeedsTheSystemPasswordThenEmptiesTheTables()
     {
-        var b = new Browser(site);
+        var b = Admin();
         b.Register("initco1");
         OnCopy(() =>
         {
