@@ -122,14 +122,15 @@ namespace WebTm.WebTmadmin
                 {
 
                     
-                    myCommand= new OleDbCommand("SELECT NoMax FROM T_CoSystem_Max   ", myConnection);
-                    int NoMax = 0;
-                    myCommand.Transaction = MyTransaction;
-                    NoMax = int.Parse(myCommand.ExecuteScalar().ToString());
-
+                    //先加一再读，并发注册不会读到同一个编号
                     myCommand = new OleDbCommand("update T_CoSystem_Max set NoMax = NoMax +1 ", myConnection);
                     myCommand.Transaction = MyTransaction;
                     myCommand.ExecuteNonQuery();
+
+                    myCommand= new OleDbCommand("SELECT NoMax FROM T_CoSystem_Max   ", myConnection);
+                    int NoMax = 0;
+                    myCommand.Transaction = MyTransaction;
+                    NoMax = int.Parse(myCommand.ExecuteScalar().ToString()) - 1;
 
 
                     myCommand = new OleDbCommand("Insert into ManageAdmin (class_id,AdminId, Adminname, pwd,CoNo,AdminEMail,AdminMoveTel,    IpAddress,PercentNum,D3PercentNum,P3PercentNum ) VALUES (@class_id,@AdminId, @Adminname, @pwd,@CoNo,@AdminEMail, @AdminMoveTel,@IpAddress,@PercentNum,@D3PercentNum,@P3PercentNum)", myConnection);
@@ -150,7 +151,7 @@ namespace WebTm.WebTmadmin
                     myCommand.Parameters.Add("@AdminMoveTel", OleDbType.VarChar, 50);
                     myCommand.Parameters["@AdminMoveTel"].Value = moveTel.Value;
                     string strIP = Request.UserHostAddress;
-                    strIP = "127.0.0.1";
+                    if (strIP == null) strIP = "127.0.0.1";
                     myCommand.Parameters.Add("@ClientIP", OleDbType.VarChar, 50);
                     myCommand.Parameters["@ClientIP"].Value = strIP;
                     myCommand.Parameters.Add("@PercentNum", OleDbType.Integer, 8);
@@ -381,12 +382,14 @@ namespace WebTm.WebTmadmin
             catch (OleDbException ex)
             {
                 Response.Write("<script>alert('提示信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
-                MyTransaction.Rollback();
+                if (MyTransaction != null) MyTransaction.Rollback();
+                myConnection.Close();
             }
             catch (Exception ex)
             {
                 Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
-                MyTransaction.Rollback();
+                if (MyTransaction != null) MyTransaction.Rollback();
+                myConnection.Close();
             }
         }
     }
