@@ -51,7 +51,7 @@ public partial class SysManage_WebTmProperty_Edit : System.Web.UI.Page
   
             myConnection.Close();
         }
-        catch (System.Data.SqlClient.SqlException ex)
+        catch (System.Data.OleDb.OleDbException ex)
         {
             Response.Write("<script>alert('错误信息！" + ex.Message.ToString() + "')</script>");
             myConnection.Close();
@@ -287,7 +287,7 @@ public partial class SysManage_WebTmProperty_Edit : System.Web.UI.Page
         }
         catch (System.Data.OleDb.OleDbException ex)
         {
-            myTrans.Rollback();
+            if (myTrans != null) myTrans.Rollback();
             myConnection.Close();
             Response.Write("<script>alert('提示信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
         }
@@ -381,7 +381,7 @@ public partial class SysManage_WebTmProperty_Edit : System.Web.UI.Page
         }
         catch (System.Data.OleDb.OleDbException ex)
         {
-            myTrans.Rollback();
+            if (myTrans != null) myTrans.Rollback();
             myConnection.Close();
             Response.Write("<script>alert('提示信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
         }
