@@ -77,10 +77,12 @@ using System.Web.UI.HtmlControls;
 			}
 			catch (OleDbException  se)
 			{
+				myConnection.Close();
 				Response.Write("<script>alert('提示信息！ " + se.Message.ToString().Replace("'", " ").Replace("\r\n", " ") +" ')</script>"); 
 			}
 			catch (System.Exception  ex)
 			{
+				myConnection.Close();
 				Response.Write("<script>alert('错误信息！ \\r"+ ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ")+ "')</script>");
 			}
 		}
@@ -136,7 +138,7 @@ using System.Web.UI.HtmlControls;
 			DataSet myDataSet=new DataSet();
 			myDataAdapter.Fill(myDataSet,"V_TmWinManage");     
 				//为分页定义几个变量      
-			double  totalPage=myDataSet.Tables["V_TmWinManage"].Rows.Count/(PageRow*PageCol)+1;
+			double  totalPage=(myDataSet.Tables["V_TmWinManage"].Rows.Count-1)/(PageRow*PageCol)+1;
 			//总页数
 			
 				//用于给 DDPage填值      
@@ -387,10 +389,12 @@ protected void bA_Command(object sender, CommandEventArgs e)
 	}
 	catch (OleDbException  se)
 	{
+		myConnection.Close();
 		Response.Write("<script>alert('提示信息！ " + se.Message.ToString().Replace("'", " ").Replace("\r\n", " ") +" ')</script>"); 
 	}
 	catch (System.Exception  ex)
 	{
+		myConnection.Close();
 		Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ")+ "')</script>");
 	}
 }
@@ -430,10 +434,12 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 	}
 	catch (OleDbException  se)
 	{
+		myConnection.Close();
 		Response.Write("<script>alert('提示信息！ " + se.Message.ToString().Replace("'", " ").Replace("\r\n", " ") +" ')</script>"); 
 	}
 	catch (System.Exception  ex)
 	{
+		myConnection.Close();
 		Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ")+ "')</script>");
 	}
 }
@@ -1249,6 +1255,8 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 
 		protected void ButPwd_Click(object sender, System.EventArgs e) //重新加密所有的密码
 		{
+			try
+			{
 				ClsEncrypt myEncrypt=new ClsEncrypt();
 				myConnection.Open();
 				OleDbCommand myCommand;
@@ -1325,7 +1333,18 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 					myCommand.Parameters.AddWithValue("@SysId", int.Parse(PtmClassId));
 					myCommand.ExecuteNonQuery();
 				}
-			myConnection.Close();
+				myConnection.Close();
+			}
+			catch (OleDbException  se)
+			{
+				myConnection.Close();
+				Response.Write("<script>alert('提示信息！ " + se.Message.ToString().Replace("'", " ").Replace("\r\n", " ") +" ')</script>"); 
+			}
+			catch (System.Exception  ex)
+			{
+				myConnection.Close();
+				Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ")+ "')</script>");
+			}
 		}
 
 		protected void Button5_Click(object sender, System.EventArgs e)
