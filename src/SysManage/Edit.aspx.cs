@@ -41,6 +41,7 @@ public partial class SysManage_admin_Edit : System.Web.UI.Page
             TxtShowSub.Value = loginCode["SubShow"].ToString();
             LoginCode(loginCode["loginCode"].ToString(), out vVipNumber);
         } 
+        loginCode.Close();
 
     }
     protected void ButData_Click(object sender, EventArgs e)
@@ -63,10 +64,12 @@ public partial class SysManage_admin_Edit : System.Web.UI.Page
         }
         catch (System.Data.OleDb.OleDbException ex)
         {
+            myConnection.Close();
             Response.Write("<script>alert('提示信息！ " + (ex.Message.ToString()).Replace("'", " ").Replace("\r\n", " ") + " ')</script>");
         }
         catch (Exception ex)
         {
+            myConnection.Close();
             Response.Write("<script>alert('错误信息！ " + (ex.Message.ToString()).Replace("'", " ").Replace("\r\n", " ") + "')</script>");
         }
     }

@@ -56,6 +56,7 @@ public partial class SysManage_sLogin : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            myConnection.Close();
             Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
         }
     }

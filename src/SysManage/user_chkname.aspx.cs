@@ -12,12 +12,21 @@ public partial class SysManage_user_chkname : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         myConnection = new OleDbConnection(Application["MySqlConn"].ToString());
-        myConnection.Open();
-        OleDbCommand myCommand = new OleDbCommand("SELECT count(CoNo) FROM CoSystem  where CoNo =@CoNo", myConnection);
-        myCommand.Parameters.AddWithValue("@CoNo", Request.QueryString["AdminId"].ToString());
         int intcnt = 0;
-        intcnt = int.Parse(myCommand.ExecuteScalar().ToString());
-        myConnection.Close();
+        try
+        {
+            myConnection.Open();
+            OleDbCommand myCommand = new OleDbCommand("SELECT count(CoNo) FROM CoSystem  where CoNo =@CoNo", myConnection);
+            myCommand.Parameters.AddWithValue("@CoNo", Request.QueryString["AdminId"].ToString());
+            intcnt = int.Parse(myCommand.ExecuteScalar().ToString());
+            myConnection.Close();
+        }
+        catch (Exception ex)
+        {
+            myConnection.Close();
+            Response.Write("<script>alert('错误信息！ " + ex.Message.ToString().Replace("'", " ").Replace("\r\n", " ") + "')</script>");
+            return;
+        }
         if (intcnt == 0)
         {
             Response.Write("<script>alert('提示信息！\\r 用户名可以使用！ ')</script>");
