@@ -1,1 +1,1 @@
-<%@ Application Inherits="ASP.global_asax" ClassName="Enterprise_Application" Language="C#" %>
+<%@ Application Inherits="Global" Language="C#" %>

@@ -43,8 +43,6 @@ using System.Web.UI.HtmlControls;
 	
 		private OleDbConnection myConnection;
 		private int NowPage;
-		protected System.Web.Profile.DefaultProfile Profile { get { return (System.Web.Profile.DefaultProfile)Context.Profile; } }
-		protected ASP.global_asax ApplicationInstance  { get { return (ASP.global_asax)Context.ApplicationInstance ; } }
 
 		private static string JsArgAttr(string s)
 		{
