@@ -265,7 +265,7 @@ using System.Web.UI.HtmlControls;
 							linkBut.Text="启动";
 						}
 
-						linkBut.Command += new CommandEventHandler(this.bA_Command);
+						linkBut.Command += new CommandEventHandler(this.UserStart_Command);
 						linkBut.CommandName = MyDataRow["SysId"].ToString();
 						linkBut.CommandArgument = MyDataRow["unpass"].ToString();
 
@@ -352,19 +352,19 @@ using System.Web.UI.HtmlControls;
 			ContSumPage.Text=totalPage.ToString();
 		}
 
-protected void bA_Command(object sender, CommandEventArgs e)
+protected void UserStart_Command(object sender, CommandEventArgs e)
 {
 	try
 	{
 		myConnection.Open();
 		OleDbCommand myCommand ;
 		string LSql="";
-		string TmClassId="";
+		string LSysId="";
 		LinkButton myE=((LinkButton)sender);
 		int MyRowsNum=TableA.Rows.Count-1;
-		TmClassId = e.CommandName.ToString();
+		LSysId = e.CommandName.ToString();
 
-		Label LabA=(Label)this.FindControl("User" + TmClassId);//FindControl只能查找控件
+		Label LabA=(Label)this.FindControl("User" + LSysId);//FindControl只能查找控件
 		
 		if(e.CommandArgument.ToString() == "1")
 		{
@@ -381,7 +381,7 @@ protected void bA_Command(object sender, CommandEventArgs e)
 		
 		LSql="update ManageAdmin set unpass =iif(unpass=0 ,1,0)  where  SysId = ? ";
 		myCommand = new OleDbCommand(LSql, myConnection);
-		myCommand.Parameters.AddWithValue("@SysId", int.Parse(TmClassId));
+		myCommand.Parameters.AddWithValue("@SysId", int.Parse(LSysId));
 		myCommand.ExecuteNonQuery();
 		myConnection.Close();
 	}
@@ -690,7 +690,7 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 
 
 				ClsEncrypt myEncrypt=new ClsEncrypt();
-				string PtmClassId;
+				string LUserId;
 				LSql= "select   sysid,AdminId  FROM ManageAdmin   where  Cono = '" + LCono.Replace("'", "''") + "' ";
           
                   DataSet MyDataSetB = new DataSet();
@@ -702,16 +702,16 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
                   for(int i=0;i < MyDataSetB.Tables[0].Rows.Count ;i++)
                   {
                         DataRow MyDataRow = MyDataSetB.Tables[0].Rows[i];
-                        PtmClassId = MyDataRow["AdminId"].ToString();
+                        LUserId = MyDataRow["AdminId"].ToString();
 
 
                         string StrReplacede;
-                        StrReplacede = myEncrypt.EncryptToNum(PtmClassId + "123456", "01234567", "1");
+                        StrReplacede = myEncrypt.EncryptToNum(LUserId + "123456", "01234567", "1");
                         
                         LSql="update ManageAdmin set [pwd] =  ? where AdminId = ? ";
                         myCommand = new OleDbCommand(LSql, myConnection);
                         myCommand.Parameters.AddWithValue("@pwd", StrReplacede);
-                        myCommand.Parameters.AddWithValue("@AdminId", PtmClassId);
+                        myCommand.Parameters.AddWithValue("@AdminId", LUserId);
                         myCommand.ExecuteNonQuery();
                   }
 
@@ -722,15 +722,15 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
                   for (int i = 0; i < MyDataSetB.Tables[0].Rows.Count; i++)
                   {
                       DataRow MyDataRow = MyDataSetB.Tables[0].Rows[i];
-                      PtmClassId = MyDataRow["UserId"].ToString();
+                      LUserId = MyDataRow["UserId"].ToString();
 
                       string StrReplaced;
-                      StrReplaced = myEncrypt.EncryptToNum(PtmClassId + "123456", "CHANGEME", "1");
+                      StrReplaced = myEncrypt.EncryptToNum(LUserId + "123456", "CHANGEME", "1");
 
                       LSql = "update SystemUsers set [userpassword] =  ? where UserId = ? ";
                       myCommand = new OleDbCommand(LSql, myConnection);
                       myCommand.Parameters.AddWithValue("@userpassword", StrReplaced);
-                      myCommand.Parameters.AddWithValue("@UserId", PtmClassId);
+                      myCommand.Parameters.AddWithValue("@UserId", LUserId);
                       myCommand.ExecuteNonQuery();
                   }
 
@@ -755,14 +755,14 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				myConnection.Open();
 				OleDbCommand myCommand ;
 				string LSql="";
-				string PtmClassId="";
+				string LSysId="";
 				LinkButton myE=((LinkButton)sender);
-				PtmClassId = e.CommandName.ToString();
+				LSysId = e.CommandName.ToString();
 
 
 				ClsEncrypt myEncrypt=new ClsEncrypt();
-				string StrPtmClassId;
-				LSql= "select   sysid,AdminId  FROM ManageAdmin   where  sysid = " + int.Parse(PtmClassId).ToString() + " ";
+				string LAdminId;
+				LSql= "select   sysid,AdminId  FROM ManageAdmin   where  sysid = " + int.Parse(LSysId).ToString() + " ";
           
                   DataSet MyDataSetB = new DataSet();
                   ClsDataManage MyDataMange = new ClsDataManage();
@@ -772,16 +772,16 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
                   for (int i = 0; i < MyDataSetB.Tables[0].Rows.Count; i++)
                   {
                       DataRow MyDataRow = MyDataSetB.Tables[0].Rows[i];
-                      StrPtmClassId = MyDataRow["AdminId"].ToString();
+                      LAdminId = MyDataRow["AdminId"].ToString();
 
 
                         string StrReplacede;
-                        StrReplacede = myEncrypt.EncryptToNum(StrPtmClassId + "123456", "01234567", "1");
+                        StrReplacede = myEncrypt.EncryptToNum(LAdminId + "123456", "01234567", "1");
                         
                         LSql="update ManageAdmin set [pwd] =  ? where  SysId = ? ";
                         myCommand = new OleDbCommand(LSql, myConnection);
                         myCommand.Parameters.AddWithValue("@pwd", StrReplacede);
-                        myCommand.Parameters.AddWithValue("@SysId", int.Parse(PtmClassId));
+                        myCommand.Parameters.AddWithValue("@SysId", int.Parse(LSysId));
                         myCommand.ExecuteNonQuery();
 
                   }
@@ -810,7 +810,7 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				myTrans = myConnection.BeginTransaction(IsolationLevel.ReadUncommitted);
 				OleDbCommand myCommand;
 				string LSql="";
-				string PtmClassId="";
+				string LSysId="";
 				string LCono="";
 				LinkButton myE=((LinkButton)sender);
 				int MyRowsNum=TableA.Rows.Count-1;
@@ -1082,9 +1082,9 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				myConnection.Close();
 
 				
-				PtmClassId = myE.CommandArgument.ToString();
+				LSysId = myE.CommandArgument.ToString();
 				HtmlTableRow TableR;
-				TableR=(HtmlTableRow)TableA.FindControl("TabRow" + PtmClassId);
+				TableR=(HtmlTableRow)TableA.FindControl("TabRow" + LSysId);
 				TableA.Rows.Remove(TableR);
 		}
 		catch (OleDbException  se)
@@ -1259,7 +1259,7 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				myConnection.Open();
 				OleDbCommand myCommand;
 				string LSql="";
-				string PtmClassId="";
+				string LSysId="";
 
 				OleDbDataAdapter myDataAdapterA = null;
 				myDataAdapterA=new OleDbDataAdapter("select  sysid,class_Id,AdminId, CoNo,pwd FROM v_ManageAdmin   ORDER BY class_Id",myConnection);
@@ -1272,7 +1272,7 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				for (int i=0;i < myDataSetA.Tables["V_TmWinManage"].Rows.Count;i++)
 				{
                     MyDataRow = myDataSetA.Tables["V_TmWinManage"].Rows[i];
-					PtmClassId = MyDataRow["SysId"].ToString();
+					LSysId = MyDataRow["SysId"].ToString();
 					MyDataRow["CoNo"].ToString();
 
 
@@ -1282,7 +1282,7 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 					LSql="update ManageAdmin  set pwd =? where SysId = ? ";
 					myCommand = new OleDbCommand(LSql, myConnection);
 					myCommand.Parameters.AddWithValue("@pwd", LPwd);
-					myCommand.Parameters.AddWithValue("@SysId", int.Parse(PtmClassId));
+					myCommand.Parameters.AddWithValue("@SysId", int.Parse(LSysId));
 					myCommand.ExecuteNonQuery();
 				}
 
@@ -1294,7 +1294,7 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				for (int i=0;i < myDataSetA.Tables["v_SystemUsers"].Rows.Count;i++)
 				{
                     MyDataRow = myDataSetA.Tables["v_SystemUsers"].Rows[i];
-					PtmClassId = MyDataRow["SysId"].ToString();
+					LSysId = MyDataRow["SysId"].ToString();
 					MyDataRow["CoNo"].ToString();
 
 
@@ -1304,7 +1304,7 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 					LSql="update SystemUsers  set userpassword =? where SysId = ? ";
 					myCommand = new OleDbCommand(LSql, myConnection);
 					myCommand.Parameters.AddWithValue("@userpassword", LPwd);
-					myCommand.Parameters.AddWithValue("@SysId", int.Parse(PtmClassId));
+					myCommand.Parameters.AddWithValue("@SysId", int.Parse(LSysId));
 					myCommand.ExecuteNonQuery();
 				}
 
@@ -1318,7 +1318,7 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				for (int i=0;i < myDataSetA.Tables["v_ManageAdmin_Helper"].Rows.Count;i++)
 				{
                     MyDataRow = myDataSetA.Tables["v_ManageAdmin_Helper"].Rows[i];
-					PtmClassId = MyDataRow["SysId"].ToString();
+					LSysId = MyDataRow["SysId"].ToString();
 					MyDataRow["CoNo"].ToString();
 
 
@@ -1328,7 +1328,7 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 					LSql="update ManageAdmin_Helper  set pwd =? where SysId = ? ";
 					myCommand = new OleDbCommand(LSql, myConnection);
 					myCommand.Parameters.AddWithValue("@pwd", LPwd);
-					myCommand.Parameters.AddWithValue("@SysId", int.Parse(PtmClassId));
+					myCommand.Parameters.AddWithValue("@SysId", int.Parse(LSysId));
 					myCommand.ExecuteNonQuery();
 				}
 				myConnection.Close();
@@ -1396,18 +1396,18 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 
 				while(myDataReader.Read())
 				{
-					string PtmClassId="";
+					string LAdminId="";
                     string LClass_id = "";
 
-					PtmClassId = myDataReader["AdminId"].ToString();
+					LAdminId = myDataReader["AdminId"].ToString();
 					LClass_id = myDataReader["Class_id"].ToString();
 					LCono = myDataReader["CoNo"].ToString();
 
 					//管理表
 					// 给部份表 添加种类
-					TmClass_Add(PtmClassId,LClass_id,LCono,myTrans);
-                    D3Class_Add(PtmClassId, LClass_id, LCono, myTrans);
-                    P3Class_Add(PtmClassId, LClass_id, LCono, myTrans);
+					TmClass_Add(LAdminId,LClass_id,LCono,myTrans);
+                    D3Class_Add(LAdminId, LClass_id, LCono, myTrans);
+                    P3Class_Add(LAdminId, LClass_id, LCono, myTrans);
 
 
 				}
@@ -1419,13 +1419,13 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				myDataReader = myCommand.ExecuteReader();  
 				while(myDataReader.Read())
 				{
-					string PtmClassId=myDataReader["UserId"].ToString() ;
+					string LUserId=myDataReader["UserId"].ToString() ;
 					string LCono2=myDataReader["CoNo"].ToString() ;
 					string Class_id = myDataReader["class_id"].ToString();
 					string LAdminId=myDataReader["AdminId"].ToString() ;
-					TmClassUser_Add(PtmClassId,LCono2 , Class_id,LAdminId, myTrans);
-                    D3ClassUser_Add(PtmClassId, LCono2, Class_id, LAdminId, myTrans);
-                    P3ClassUser_Add(PtmClassId, LCono2, Class_id, LAdminId, myTrans);
+					TmClassUser_Add(LUserId,LCono2 , Class_id,LAdminId, myTrans);
+                    D3ClassUser_Add(LUserId, LCono2, Class_id, LAdminId, myTrans);
+                    P3ClassUser_Add(LUserId, LCono2, Class_id, LAdminId, myTrans);
 				}
 				myDataReader.Close();
 
