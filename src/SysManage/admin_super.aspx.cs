@@ -694,10 +694,10 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				LSql= "select   sysid,AdminId  FROM ManageAdmin   where  Cono = '" + LCono.Replace("'", "''") + "' ";
           
                   DataSet MyDataSetB = new DataSet();
-                  ClsDataManage MyDataMange = new ClsDataManage();
-                  MyDataMange.SetMyConnection = myConnection;
+                  ClsDataManage MyDataManage = new ClsDataManage();
+                  MyDataManage.SetMyConnection = myConnection;
 
-                  MyDataMange.GetDataSet(ref MyDataSetB,LSql);
+                  MyDataManage.GetDataSet(ref MyDataSetB,LSql);
 
                   for(int i=0;i < MyDataSetB.Tables[0].Rows.Count ;i++)
                   {
@@ -705,12 +705,12 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
                         LUserId = MyDataRow["AdminId"].ToString();
 
 
-                        string StrReplacede;
-                        StrReplacede = myEncrypt.EncryptToNum(LUserId + "123456", "01234567", "1");
+                        string StrReplaced;
+                        StrReplaced = myEncrypt.EncryptToNum(LUserId + "123456", "01234567", "1");
                         
                         LSql="update ManageAdmin set [pwd] =  ? where AdminId = ? ";
                         myCommand = new OleDbCommand(LSql, myConnection);
-                        myCommand.Parameters.AddWithValue("@pwd", StrReplacede);
+                        myCommand.Parameters.AddWithValue("@pwd", StrReplaced);
                         myCommand.Parameters.AddWithValue("@AdminId", LUserId);
                         myCommand.ExecuteNonQuery();
                   }
@@ -718,7 +718,7 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
                   LSql= "select   sysid,UserId  FROM SystemUsers   where  Cono = '" + LCono.Replace("'", "''") + "' ";
 				myCommand = new OleDbCommand(LSql, myConnection);
                   MyDataSetB = new DataSet();
-                  MyDataMange.GetDataSet(ref MyDataSetB, LSql);
+                  MyDataManage.GetDataSet(ref MyDataSetB, LSql);
                   for (int i = 0; i < MyDataSetB.Tables[0].Rows.Count; i++)
                   {
                       DataRow MyDataRow = MyDataSetB.Tables[0].Rows[i];
@@ -765,22 +765,22 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				LSql= "select   sysid,AdminId  FROM ManageAdmin   where  sysid = " + int.Parse(LSysId).ToString() + " ";
           
                   DataSet MyDataSetB = new DataSet();
-                  ClsDataManage MyDataMange = new ClsDataManage();
-                  MyDataMange.SetMyConnection = myConnection;
+                  ClsDataManage MyDataManage = new ClsDataManage();
+                  MyDataManage.SetMyConnection = myConnection;
 
-                  MyDataMange.GetDataSet(ref MyDataSetB, LSql);
+                  MyDataManage.GetDataSet(ref MyDataSetB, LSql);
                   for (int i = 0; i < MyDataSetB.Tables[0].Rows.Count; i++)
                   {
                       DataRow MyDataRow = MyDataSetB.Tables[0].Rows[i];
                       LAdminId = MyDataRow["AdminId"].ToString();
 
 
-                        string StrReplacede;
-                        StrReplacede = myEncrypt.EncryptToNum(LAdminId + "123456", "01234567", "1");
+                        string StrReplaced;
+                        StrReplaced = myEncrypt.EncryptToNum(LAdminId + "123456", "01234567", "1");
                         
                         LSql="update ManageAdmin set [pwd] =  ? where  SysId = ? ";
                         myCommand = new OleDbCommand(LSql, myConnection);
-                        myCommand.Parameters.AddWithValue("@pwd", StrReplacede);
+                        myCommand.Parameters.AddWithValue("@pwd", StrReplaced);
                         myCommand.Parameters.AddWithValue("@SysId", int.Parse(LSysId));
                         myCommand.ExecuteNonQuery();
 
@@ -1101,19 +1101,19 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 
 		protected void ButED_Click(object sender, System.EventArgs e)
 		{
-			string StrReplacede="";
+			string StrReplaced="";
 			ClsEncrypt myEncrypt=new ClsEncrypt();
 
 			if (this.TxtInit.Text == "")
 			{
-				StrReplacede= this.TxtEncrypt.Text;
-				this.TxtDecryptor.Text=  myEncrypt.DecryptorFromNum(StrReplacede, "CHANGEME", "0");
+				StrReplaced= this.TxtEncrypt.Text;
+				this.TxtDecryptor.Text=  myEncrypt.DecryptorFromNum(StrReplaced, "CHANGEME", "0");
 			}
 			else
                 { 
-                StrReplacede= myEncrypt.EncryptToNum(this.TxtInit.Text ,"CHANGEME" ,"0");
-                this.TxtEncrypt.Text= StrReplacede.ToString();
-                this.TxtDecryptor.Text=  myEncrypt.DecryptorFromNum(StrReplacede, "CHANGEME", "0");
+                StrReplaced= myEncrypt.EncryptToNum(this.TxtInit.Text ,"CHANGEME" ,"0");
+                this.TxtEncrypt.Text= StrReplaced.ToString();
+                this.TxtDecryptor.Text=  myEncrypt.DecryptorFromNum(StrReplaced, "CHANGEME", "0");
 			}
 		}
 
@@ -1179,11 +1179,11 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 
 		protected void Button2_Click(object sender, System.EventArgs e)
 		{
-			string StrReplacede;
+			string StrReplaced;
 			ClsEncrypt myEncrypt=new ClsEncrypt();
 
-			StrReplacede= myEncrypt.EncryptToNum(this.TxtInit.Text ,"CHANGEME" ,"1");
-			this.TxtEncrypt.Text= StrReplacede.ToString();
+			StrReplaced= myEncrypt.EncryptToNum(this.TxtInit.Text ,"CHANGEME" ,"1");
+			this.TxtEncrypt.Text= StrReplaced.ToString();
 		}
 
 		protected void Button3_Click(object sender, System.EventArgs e)
@@ -1347,11 +1347,11 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 
 		protected void Button5_Click(object sender, System.EventArgs e)
 		{
-			string StrReplacede;
+			string StrReplaced;
 			ClsEncrypt myEncrypt=new ClsEncrypt();
 
-			StrReplacede= myEncrypt.DecryptorFromNum(this.TxtInit.Text ,"CHANGEME" ,"1");
-			this.TxtEncrypt.Text= StrReplacede.ToString();
+			StrReplaced= myEncrypt.DecryptorFromNum(this.TxtInit.Text ,"CHANGEME" ,"1");
+			this.TxtEncrypt.Text= StrReplaced.ToString();
 		}
 
 		protected void LoginCord_Click(object sender, System.EventArgs e)
