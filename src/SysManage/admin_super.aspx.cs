@@ -145,9 +145,7 @@ using System.Web.UI.HtmlControls;
 				DDPage.Items.Clear();
 				for(int i=0;i<totalPage;i++) 
 				{      
-					int xTxtSelected;
-					xTxtSelected=i+1;
-					DDPage.Items.Add(xTxtSelected.ToString());  //添加值
+					DDPage.Items.Add((i+1).ToString());  //添加值
 				}
 				if (LNowPage > totalPage)
 				{
@@ -361,7 +359,6 @@ protected void UserStart_Command(object sender, CommandEventArgs e)
 		string LSql="";
 		string LSysId="";
 		LinkButton myE=((LinkButton)sender);
-		int MyRowsNum=TableA.Rows.Count-1;
 		LSysId = e.CommandName.ToString();
 
 		Label LabA=(Label)this.FindControl("User" + LSysId);//FindControl只能查找控件
@@ -406,7 +403,6 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 		string LSql="";
 		string CoNo="";
 		LinkButton myE=((LinkButton)sender);
-		int MyRowsNum=TableA.Rows.Count-1;
 		CoNo = e.CommandName.ToString();
 
 		Label LabS=(Label)this.FindControl("LabExclusiveMode" + CoNo);//FindControl只能查找控件
@@ -455,7 +451,7 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				TextBox Tx;
 
 				sDelete = "";
-				int MyRowsNum=int.Parse(TableA.Rows.Count.ToString())-4;
+				int MyRowsNum=TableA.Rows.Count-4;
 
 				int xi;
 				xi=0;
@@ -545,7 +541,7 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 			{  
 				HtmlTableRow TableR;
 				HtmlTableCell TableD;
-				int MyRowsNum=int.Parse(TableA.Rows.Count.ToString())-4;
+				int MyRowsNum=TableA.Rows.Count-4;
 				for (int i=0;i<MyRowsNum;i++)//从0开始
 				{
 					if(i < TableA.Controls.Count )
@@ -623,7 +619,7 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				TextBox Tbox;
 
 				sStop="";
-				int MyRowsNum=int.Parse(TableA.Rows.Count.ToString())-4;
+				int MyRowsNum=TableA.Rows.Count-4;
 
 				int xi;
 				xi=0;
@@ -685,7 +681,6 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				OleDbCommand myCommand ;
 				string LSql="";
 				string LCono="";
-				LinkButton myE=((LinkButton)sender);
 				LCono = e.CommandName.ToString();
 
 
@@ -756,7 +751,6 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				OleDbCommand myCommand ;
 				string LSql="";
 				string LSysId="";
-				LinkButton myE=((LinkButton)sender);
 				LSysId = e.CommandName.ToString();
 
 
@@ -813,7 +807,6 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				string LSysId="";
 				string LCono="";
 				LinkButton myE=((LinkButton)sender);
-				int MyRowsNum=TableA.Rows.Count-1;
 
 				LCono = myE.CommandName.ToString();
 
@@ -1273,7 +1266,6 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				{
                     MyDataRow = myDataSetA.Tables["V_TmWinManage"].Rows[i];
 					LSysId = MyDataRow["SysId"].ToString();
-					MyDataRow["CoNo"].ToString();
 
 
                     LPwd = MyDataRow["pwd"].ToString();
@@ -1295,7 +1287,6 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				{
                     MyDataRow = myDataSetA.Tables["v_SystemUsers"].Rows[i];
 					LSysId = MyDataRow["SysId"].ToString();
-					MyDataRow["CoNo"].ToString();
 
 
                     LPwd = MyDataRow["userpassword"].ToString();
@@ -1319,7 +1310,6 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				{
                     MyDataRow = myDataSetA.Tables["v_ManageAdmin_Helper"].Rows[i];
 					LSysId = MyDataRow["SysId"].ToString();
-					MyDataRow["CoNo"].ToString();
 
 
                     LPwd = MyDataRow["pwd"].ToString();
