@@ -87,16 +87,16 @@ using System.Web.UI.HtmlControls;
 		private void ImageShow(int LNowPage)
 		{
 			NowPage = LNowPage;
-			string SysWin;
-			SysWin="";
+			string StartTj;
+			StartTj="";
 			switch (Request.QueryString["User_Start"])
 			{
 				case "0":
-					SysWin=" and unpass = 0 ";
+					StartTj=" and unpass = 0 ";
 					User_Start.Value = "0";
 					break;
 				case "1":
-					SysWin=" and unpass = 1 ";
+					StartTj=" and unpass = 1 ";
 					User_Start.Value = "1";
 					break;
 			}
@@ -131,12 +131,12 @@ using System.Web.UI.HtmlControls;
 				iAdminLevel = int.Parse(Request.QueryString["AdminLevel"]);
 			}
 			OleDbDataAdapter myDataAdapter=null;
-			myDataAdapter=new OleDbDataAdapter("select  Class_id,a.sysid as sysid,AdminId, Adminname, a.pwd,a.CoNo, flag,AdminDate,LogDate,  xynd, PercentNum,unpass, AdminLevel, AdminHelper,xyndyy,ParentId,ParentAdmin,ChildNumber,  IpAddress,endDate,adminMoveTel,LineState,AdminEMail,VipNumber,ExclusiveModeUse   FROM v_ManageAdmin AS a INNER JOIN CoSystem ON a.CoNo = CoSystem.CoNo  where  AdminLevel = " + iAdminLevel.ToString() + " " + SysWin + "   ORDER BY " + SelectTj +"",myConnection);
+			myDataAdapter=new OleDbDataAdapter("select  Class_id,a.sysid as sysid,AdminId, Adminname, a.pwd,a.CoNo, flag,AdminDate,LogDate,  xynd, PercentNum,unpass, AdminLevel, AdminHelper,xyndyy,ParentId,ParentAdmin,ChildNumber,  IpAddress,endDate,adminMoveTel,LineState,AdminEMail,VipNumber,ExclusiveModeUse   FROM v_ManageAdmin AS a INNER JOIN CoSystem ON a.CoNo = CoSystem.CoNo  where  AdminLevel = " + iAdminLevel.ToString() + " " + StartTj + "   ORDER BY " + SelectTj +"",myConnection);
 
 			DataSet myDataSet=new DataSet();
-			myDataAdapter.Fill(myDataSet,"V_TmWinManage");     
+			myDataAdapter.Fill(myDataSet,"v_ManageAdmin");     
 				//为分页定义几个变量      
-			double  totalPage=(myDataSet.Tables["V_TmWinManage"].Rows.Count-1)/(PageRow*PageCol)+1;
+			double  totalPage=(myDataSet.Tables["v_ManageAdmin"].Rows.Count-1)/(PageRow*PageCol)+1;
 			//总页数
 			
 				//用于给 DDPage填值      
@@ -166,9 +166,9 @@ using System.Web.UI.HtmlControls;
 				for(int j=0;j<PageCol;j++)
 				{
 					int xi=PageRow*PageCol*(NowPage-1)+i*PageCol+j;
-					if(xi<myDataSet.Tables["V_TmWinManage"].Rows.Count && xi > -1)  //当记录集的编辑号小于记录集的长度时 才返回数据
+					if(xi<myDataSet.Tables["v_ManageAdmin"].Rows.Count && xi > -1)  //当记录集的编辑号小于记录集的长度时 才返回数据
 					{
-						DataRow MyDataRow = myDataSet.Tables["V_TmWinManage"].Rows[xi];
+						DataRow MyDataRow = myDataSet.Tables["v_ManageAdmin"].Rows[xi];
 
 						//--------------
 						TableD=new HtmlTableCell();
@@ -1258,13 +1258,13 @@ protected void ExclusiveMode_Command(object sender, CommandEventArgs e)
 				myDataAdapterA=new OleDbDataAdapter("select  sysid,class_Id,AdminId, CoNo,pwd FROM v_ManageAdmin   ORDER BY class_Id",myConnection);
 
 				DataSet myDataSetA=new DataSet();
-				myDataAdapterA.Fill(myDataSetA,"V_TmWinManage");     
+				myDataAdapterA.Fill(myDataSetA,"v_ManageAdmin");     
 
                 DataRow MyDataRow;
 				string LPwd;
-				for (int i=0;i < myDataSetA.Tables["V_TmWinManage"].Rows.Count;i++)
+				for (int i=0;i < myDataSetA.Tables["v_ManageAdmin"].Rows.Count;i++)
 				{
-                    MyDataRow = myDataSetA.Tables["V_TmWinManage"].Rows[i];
+                    MyDataRow = myDataSetA.Tables["v_ManageAdmin"].Rows[i];
 					LSysId = MyDataRow["SysId"].ToString();
 
 
