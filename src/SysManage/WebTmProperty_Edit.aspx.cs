@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using System.Data.SqlClient;
 using System.Data.OleDb;
 
 public partial class SysManage_WebTmProperty_Edit : System.Web.UI.Page
@@ -32,7 +31,6 @@ public partial class SysManage_WebTmProperty_Edit : System.Web.UI.Page
     {
         try
         {
-            object UserId = Session["UserId"];
             //初使化与链接数据库
             myConnection = new OleDbConnection(Application["MySqlConn"].ToString());
             myConnection.Open();
