@@ -152,8 +152,8 @@ namespace WebTm.WebTmadmin
                     myCommand.Parameters["@AdminMoveTel"].Value = moveTel.Value;
                     string strIP = Request.UserHostAddress;
                     if (strIP == null) strIP = "127.0.0.1";
-                    myCommand.Parameters.Add("@ClientIP", OleDbType.VarChar, 50);
-                    myCommand.Parameters["@ClientIP"].Value = strIP;
+                    myCommand.Parameters.Add("@IpAddress", OleDbType.VarChar, 50);
+                    myCommand.Parameters["@IpAddress"].Value = strIP;
                     myCommand.Parameters.Add("@PercentNum", OleDbType.Integer, 8);
                     myCommand.Parameters["@PercentNum"].Value = 10;
 
