@@ -32,8 +32,8 @@ public partial class SysManage_sLogin : System.Web.UI.Page
             string strManageLevel = System.Configuration.ConfigurationSettings.AppSettings["ManageLevel"].ToString();
             ClsEncrypt f_Encrypt = new ClsEncrypt();
             string NewPWD = f_Encrypt.EncryptToNum(password, "01234567","1");
-            SystemItemClass ghutil = new SystemItemClass();
-            string actResult = ghutil.System_Login(this.Page,AdminId, NewPWD, true, myConnection);
+            SystemItemClass mySystemItem = new SystemItemClass();
+            string actResult = mySystemItem.System_Login(this.Page,AdminId, NewPWD, true, myConnection);
             switch (actResult)
             {
                 case "0":   //用户不存在
